@@ -1,0 +1,59 @@
+using UnityEngine;
+using System;
+using System.IO;
+using System.Text;
+
+public class ObjExporter{
+	private static string MeshToString(MeshFilter mf, Transform t){
+        Mesh m = mf.mesh; 
+         
+        if (!m) return "####Error####";
+        StringBuilder sb = new StringBuilder();
+        foreach(Vector3 vv in m.vertices){
+            Vector3 v = t.TransformPoint(vv);
+            sb.Append(string.Format("v {0} {1} {2}",v.x,v.y,v.z));
+			sb.Append(Environment.NewLine);
+		}
+
+		int[] triangles = m.triangles;
+        for (int i=0; i<triangles.Length; i+=3)
+        {
+			sb.Append(string.Format("f {0} {1} {2}",triangles[i] + 1, triangles[i + 1] + 1, triangles[i + 2] + 1));
+			sb.Append(Environment.NewLine);						
+        }
+		return sb.ToString();
+	}
+
+	public static string ExportObjFile (Transform t){
+        string dataPath;
+        string str = DateTime.Now.ToString("yyyyMMdd_HHmmss");
+        dataPath = "/sdcard";
+        string filename = dataPath+"/"+ str +".obj";
+        test.str2 = filename;
+        StringBuilder meshString = new StringBuilder();
+        Vector3 originalPosition = t.position;
+        t.position=Vector3.zero;
+		MeshFilter mf = t.GetComponent<MeshFilter>();	//note that it only take the first mesh of the object		
+		meshString.Append(MeshToString(mf,t));
+        WriteToFile(meshString.ToString(),filename);
+        if (File.Exists(filename))
+        {
+            test.str4 = "File exists";
+        }
+        else
+        {
+            test.str4 = "File NOT existe";
+        }
+        t.position = originalPosition;
+        return filename;
+	}
+
+    private static void WriteToFile(string s, string filename)
+    {
+        using (StreamWriter sw = new StreamWriter(filename,false))
+        {
+            sw.Write(s);
+        }
+        test.str3 = "File created: " + filename;
+    }
+}
