@@ -236,8 +236,12 @@ namespace UnityEngine {
 			return style != null && style.fontSize > 0 ? " font " + style.fontSize : string.Empty;
 		}
 
-		// The row a layout control takes in its window or area, and a point inside that row.
+		// The row a layout control takes in its window or area, and a point inside that row; rows
+		// count only where they are shown or measured.
 		static Vector2 Place(Box box, string text) {
+			if (box.hidden && !box.measuring) {
+				return Vector2.zero;
+			}
 			if (box.across == 0) {
 				box.row = box.rows++;
 			}
@@ -296,7 +300,7 @@ namespace UnityEngine {
 			if (kind == "label") {
 				lastLabel = text;
 			}
-			if (!rect.HasValue && (box.measuring || !box.hidden)) {
+			if (!rect.HasValue) {
 				Place(box, text);
 			}
 			if (box.hidden || rect.HasValue && OffScreen(rect.Value)) {
@@ -311,13 +315,10 @@ namespace UnityEngine {
 		internal static bool Control(string kind, string name, string value, Rect? rect, GUIStyle style) {
 			Box box = boxes.Peek();
 			name = name ?? string.Empty;
-			if (box.measuring) {
-				Place(box, name);
-			}
+			Vector2 point = rect.HasValue ? new Vector2(rect.Value.x + rect.Value.width / 2, rect.Value.y + rect.Value.height / 2) : Place(box, name);
 			if (box.hidden || rect.HasValue && OffScreen(rect.Value)) {
 				return false;
 			}
-			Vector2 point = rect.HasValue ? new Vector2(rect.Value.x + rect.Value.width / 2, rect.Value.y + rect.Value.height / 2) : Place(box, name);
 			int occurrence;
 			counts.TryGetValue(name, out occurrence);
 			counts[name] = occurrence + 1;
