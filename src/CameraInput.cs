@@ -112,7 +112,7 @@ public class CameraInput : MonoBehaviour {
 			}
 			markerLRect.rect = new Rect(e.mousePosition.x - markerLRect.rect.width/2, 0,
 			                            markerLRect.rect.width, markerLRect.rect.height);
-			print(markerLRect.rect.y);
+			print(markerLRect.rect.x);
 		}
 		
 		GUI.DrawTexture(markerRRect.rect, markerImg);
@@ -125,7 +125,7 @@ public class CameraInput : MonoBehaviour {
 			}
 			markerRRect.rect = new Rect(e.mousePosition.x - markerRRect.rect.width/2, 0,
 			                            markerRRect.rect.width, markerRRect.rect.height);
-			print(markerRRect.rect.y);
+			print(markerRRect.rect.x);
 		}
 		
 		
@@ -159,8 +159,6 @@ public class CameraInput : MonoBehaviour {
 				ParaDig.newBH = BH;
 				ParaDig.isChanged = true;
 				cation = string.Empty;
-				markerURect.hide();
-				markerDRect.hide();
 			} else {
 				cation = "Please enter body height!";
 			}
@@ -212,7 +210,7 @@ public class CameraInput : MonoBehaviour {
 		GUILayout.BeginHorizontal();
 		GUILayout.Label("Inside Leg");
 		if(GUILayout.Button("OK", GUILayout.ExpandWidth(false))) {
-			float temPixel = markerLRect.rect.x - markerRRect.rect.x;
+			float temPixel = markerURect.rect.y - markerDRect.rect.y;
 			temPixel = Mathf.Abs(temPixel);
 			IN = HPRatio * temPixel;
 			ParaDig.temIN = IN;

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using System.IO;
+using System.Globalization;
 
 public class CreateMeshObject : MonoBehaviour {
 
@@ -78,9 +79,9 @@ public class CreateMeshObject : MonoBehaviour {
 				switch (splitArray[0])
 				{
 				case "v":
-					Verts.Add(new Vector3(Convert.ToSingle(splitArray[1]),			//x
-					                     Convert.ToSingle(splitArray[2]),			//y
-					                     Convert.ToSingle(splitArray[3])));			//z
+					Verts.Add(new Vector3(Convert.ToSingle(splitArray[1], CultureInfo.InvariantCulture),			//x
+					                     Convert.ToSingle(splitArray[2], CultureInfo.InvariantCulture),			//y
+					                     Convert.ToSingle(splitArray[3], CultureInfo.InvariantCulture)));			//z
 					break;
 					
 				case "f":
@@ -128,7 +129,7 @@ public class CreateMeshObject : MonoBehaviour {
 
 			if (line.StartsWith("f ") || line.StartsWith("v ")) {
 				line = line.Trim ();
-				string[] splitArray = line.Split(delimiterChars, 50);
+				string[] splitArray = line.Split(delimiterChars, 50, StringSplitOptions.RemoveEmptyEntries);
 				if(splitArray.Length>6) {
 					PopMsg.text = loadPath + " is wrong format!";
 					GetComponent<PopMsg>().enabled = true;
@@ -138,15 +139,17 @@ public class CreateMeshObject : MonoBehaviour {
 				switch (splitArray[0])
 				{
 				case "v":
-					Verts.Add(new Vector3(Convert.ToSingle(splitArray[1]),			//x
-					                      Convert.ToSingle(splitArray[2]),			//y
-					                      Convert.ToSingle(splitArray[3])));			//z
+					Verts.Add(new Vector3(Convert.ToSingle(splitArray[1], CultureInfo.InvariantCulture),			//x
+					                      Convert.ToSingle(splitArray[2], CultureInfo.InvariantCulture),			//y
+					                      Convert.ToSingle(splitArray[3], CultureInfo.InvariantCulture)));			//z
 					break;
 					
 				case "f":
-					Inds.Add(Convert.ToInt32(splitArray[1]) - 1);
-					Inds.Add(Convert.ToInt32(splitArray[2]) - 1);
-					Inds.Add(Convert.ToInt32(splitArray[3]) - 1);
+					for(int k = 3; k < splitArray.Length; k++) {
+						Inds.Add(Convert.ToInt32(splitArray[1].Split('/')[0]) - 1);
+						Inds.Add(Convert.ToInt32(splitArray[k - 1].Split('/')[0]) - 1);
+						Inds.Add(Convert.ToInt32(splitArray[k].Split('/')[0]) - 1);
+					}
 					break;
 				}
 			}

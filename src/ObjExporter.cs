@@ -2,6 +2,7 @@ using UnityEngine;
 using System;
 using System.IO;
 using System.Text;
+using System.Globalization;
 
 public class ObjExporter{
 	private static string MeshToString(MeshFilter mf, Transform t){
@@ -11,7 +12,7 @@ public class ObjExporter{
         StringBuilder sb = new StringBuilder();
         foreach(Vector3 vv in m.vertices){
             Vector3 v = t.TransformPoint(vv);
-            sb.Append(string.Format("v {0} {1} {2}",v.x,v.y,v.z));
+            sb.Append(string.Format(CultureInfo.InvariantCulture, "v {0} {1} {2}",v.x,v.y,v.z));
 			sb.Append(Environment.NewLine);
 		}
 

@@ -8,6 +8,7 @@
  * TouchControl turns a figure about its vertical axis by dragging.
  */
 using System.Collections;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Linq;
 using System.IO;
@@ -125,8 +126,8 @@ public class ReadDB : MonoBehaviour {
 			double[] minMax = new double[F_FileNumber];
 			string[] num = txt.Split(' ');
 			for (int k=0; k< F_FileNumber; k++) {
-				F_Parameter[n,k] = Convert.ToDouble(num[k]);
-				minMax[k] = Convert.ToDouble(num[k]);
+				F_Parameter[n,k] = Convert.ToDouble(num[k], CultureInfo.InvariantCulture);
+				minMax[k] = Convert.ToDouble(num[k], CultureInfo.InvariantCulture);
 			}
 			F_MaxPara[n] = minMax.Max();
 			F_MinPara[n] = minMax.Min();
@@ -147,7 +148,7 @@ public class ReadDB : MonoBehaviour {
 			string txt = fileReader.ReadLine();
 			string[] num = txt.Split(' ');
 			for (int k=0; k< F_PCnumber; k++) {
-				F_PC[j,k] = Convert.ToDouble(num[k]);
+				F_PC[j,k] = Convert.ToDouble(num[k], CultureInfo.InvariantCulture);
 			}
 		}
 		
@@ -159,7 +160,7 @@ public class ReadDB : MonoBehaviour {
 		F_Mean = new Matrix(F_lengthA,1);
 		for (int k=0; k< F_lengthA; k++) {
 			string txt = fileReader.ReadLine();
-			F_Mean[k] = Convert.ToDouble(txt);
+			F_Mean[k] = Convert.ToDouble(txt, CultureInfo.InvariantCulture);
 		}
 		
 		yield return "f_R";
@@ -173,7 +174,7 @@ public class ReadDB : MonoBehaviour {
 			string txt = fileReader.ReadLine();
 			string[] num = txt.Split(' ');
 			for (int k=0; k< choseno; k++) {
-				F_R[j,k] = Convert.ToDouble(num[k]);
+				F_R[j,k] = Convert.ToDouble(num[k], CultureInfo.InvariantCulture);
 			}
 		}
 		
@@ -185,7 +186,7 @@ public class ReadDB : MonoBehaviour {
 		
 		for (int k=0; k< F_PCnumber; k++) {
 			string txt = fileReader.ReadLine();
-			F_e[k] = Convert.ToDouble(txt);
+			F_e[k] = Convert.ToDouble(txt, CultureInfo.InvariantCulture);
 		}
 		
 		// The set is made active before F_imported turns true, so code that waits on the flag
@@ -239,8 +240,8 @@ public class ReadDB : MonoBehaviour {
 			double[] minMax = new double[M_FileNumber];
 			string[] num = txt.Split(' ');
 			for (int k=0; k< M_FileNumber; k++) {
-				M_Parameter[n,k] = Convert.ToDouble(num[k]);
-				minMax[k] = Convert.ToDouble(num[k]);
+				M_Parameter[n,k] = Convert.ToDouble(num[k], CultureInfo.InvariantCulture);
+				minMax[k] = Convert.ToDouble(num[k], CultureInfo.InvariantCulture);
 			}
 			M_MaxPara[n] = minMax.Max();
 			M_MinPara[n] = minMax.Min();
@@ -258,7 +259,7 @@ public class ReadDB : MonoBehaviour {
 			string txt = fileReader.ReadLine();
 			string[] num = txt.Split(' ');
 			for (int k=0; k< M_PCnumber; k++) {
-				M_PC[j,k] = Convert.ToDouble(num[k]);
+				M_PC[j,k] = Convert.ToDouble(num[k], CultureInfo.InvariantCulture);
 			}
 		}
 		
@@ -270,7 +271,7 @@ public class ReadDB : MonoBehaviour {
 		M_Mean = new Matrix(M_lengthA,1);
 		for (int k=0; k< M_lengthA; k++) {
 			string txt = fileReader.ReadLine();
-			M_Mean[k] = Convert.ToDouble(txt);
+			M_Mean[k] = Convert.ToDouble(txt, CultureInfo.InvariantCulture);
 		}
 		
 		yield return "m_R";
@@ -283,7 +284,7 @@ public class ReadDB : MonoBehaviour {
 			string txt = fileReader.ReadLine();
 			string[] num = txt.Split(' ');
 			for (int k=0; k< choseno; k++) {
-				M_R[j,k] = Convert.ToDouble(num[k]);
+				M_R[j,k] = Convert.ToDouble(num[k], CultureInfo.InvariantCulture);
 			}
 		}
 		
@@ -295,7 +296,7 @@ public class ReadDB : MonoBehaviour {
 		
 		for (int k=0; k< M_PCnumber; k++) {
 			string txt = fileReader.ReadLine();
-			M_e[k] = Convert.ToDouble(txt);
+			M_e[k] = Convert.ToDouble(txt, CultureInfo.InvariantCulture);
 		}
 		
 		print ("Male DB imported");

@@ -13,9 +13,10 @@ public class UIScale : MonoBehaviour {
 	/// Integer division: a 960-pixel-wide screen gives 60, while main menu buttons get 960 / 12 =
 	/// 80 and the dimension skin 960 / 20 = 48.
 	/// </summary>
-	int scale = Screen.width / 16;
+	int scale;
 	// Use this for initialization
 	void Awake () {
+		this.scale = Screen.width / 16;
 		this.mainMenuSkin.button.fontSize = Screen.width / 12;
 
 

@@ -6,7 +6,7 @@ using UnityEngine;
 
 public class test : MonoBehaviour {
 		public GUISkin myGUISkin;
-		public static string str1 = Application.persistentDataPath;
+		public static string str1;
 		public static string str2;
 		public static string str3;
 		public static string str4;
@@ -28,6 +28,7 @@ public class test : MonoBehaviour {
 		// A sixteenth of the screen width, e.g. 60 on a 960-pixel screen.
 		textOut.fontSize = Screen.width / 16;
 		textOut.text = Application.persistentDataPath;
+		str1 = Application.persistentDataPath;
 	}
 	
 	// Update is called once per frame

@@ -16,6 +16,7 @@ public class JobTests {
 		}
 		Assert.Contains(FemaleFigure + ", angles (0.00, 180.00, 0.00)", screen);
 		Assert.Contains("label '" + UnityEngine.Application.persistentDataPath + "'", screen);
+		Assert.Contains("bounds (-0,19, 0,00, -0,17)..(0,19, 1,65, 0,17)", Scene.RunIn("de_DE.UTF-8").Last());
 	}
 
 	[Fact]
@@ -27,6 +28,7 @@ public class JobTests {
 		Assert.Contains("label 'Bust: 88.00'", screens[2]);
 		Assert.Contains("button 'Female'", screens[2]);
 		Assert.Contains(FemaleFigure, screens[2]);
+		Assert.Contains("bounds (-0,19, 0,00, -0,17)..(0,19, 1,65, 0,17)", Scene.RunIn("de_DE.UTF-8", "click Female", "wait 10").Last());
 	}
 
 	[Fact]
@@ -78,7 +80,7 @@ public class JobTests {
 		string[] screens = Scene.Run("click Female", "wait 10", "click Read by photo", "click takePhotoBut", "click cancelPhotoBut",
 			"click takePhotoBut", "click savePhotoBut", "type Step1: Enter body height(cm) 170",
 			"drag 50 600 50 610", "drag 50 215 50 110", "click Next", "drag 440 50 340 50", "drag 50 50 140 50",
-			"click OK", "click 10", "click Confirm");
+			"click OK", "drag 50 110 50 310", "click 9", "click 10", "click Confirm");
 		Assert.Contains("image 'camera playing'", screens[3]);
 		Assert.Contains("button 'takePhotoBut'", screens[3]);
 		Assert.DoesNotContain("Parameter Dig", screens[3]);
@@ -90,8 +92,10 @@ public class JobTests {
 		Assert.Contains("label 'Step3: Mark other body parts'", screens[11]);
 		Assert.Contains("label 'Body Height: 170.00'", screens[11]);
 		Assert.Contains("label 'Waist: 68.00'", screens[14]);
-		Assert.Contains("label 'Shoulder: 68.00'", screens[15]);
-		string last = screens[16];
+		// The inside leg is the 300 pixels between the height lines, one of them moved to the crotch.
+		Assert.Contains("label 'Inside Leg: 102.00'", screens[16]);
+		Assert.Contains("label 'Shoulder: 68.00'", screens[17]);
+		string last = screens[18];
 		Assert.Contains("slider 'Body Height' = 170.00", last);
 		Assert.DoesNotContain("camera", last.Substring(0, last.IndexOf("mesh")));
 		Assert.DoesNotContain("Draw Tools", last);
@@ -114,6 +118,9 @@ public class JobTests {
 		Assert.Contains("text field 'Please enter model file path:' = '/sdcard/f1.obj'", screens[1]);
 		Assert.Contains("mesh 'Figure': 3 vertices, 1 triangles, bounds (0.00, 0.00, 0.00)..(1.00, 1.00, 0.00)", screens[3]);
 		Assert.DoesNotContain("Please enter model file path:", screens[3]);
+		// Texture and normal indices after slashes are passed over, and a square gives two triangles.
+		File.WriteAllText(path, "v 0 0 0\nv 1 0 0\nv 1 1 0\nv 0 1 0\nf 1/1/1 2/2/2 3/3/3 4/4/4\n");
+		Assert.Contains("mesh 'Figure': 4 vertices, 2 triangles", Scene.Last("click Open", "type Please enter model file path: " + path, "click OK"));
 	}
 
 	[Fact]
@@ -143,6 +150,10 @@ public class JobTests {
 		Assert.Equal(37, lines.Count(l => l.StartsWith("v ")));
 		Assert.Equal(70, lines.Count(l => l.StartsWith("f ")));
 		Assert.Contains("mesh 'Figure': 37 vertices, 70 triangles", Scene.Last("click Open", "type Please enter model file path: " + file, "click OK"));
+		// A device that writes a decimal comma still writes and reads the file with points.
+		file = Regex.Match(Scene.RunIn("de_DE.UTF-8", "click Export").Last(), @"File created: (\S+\.obj)").Groups[1].Value;
+		Assert.DoesNotContain(",", File.ReadAllText(file));
+		Assert.Contains("bounds (-0,19, 0,00, -0,17)..(0,19, 1,65, 0,17)", Scene.RunIn("de_DE.UTF-8", "click Open", "type Please enter model file path: " + file, "click OK").Last());
 	}
 
 	[Fact]

@@ -10,7 +10,13 @@ using Xunit;
 // at the start and after each typed command.
 static class Scene {
 	public static string[] Run(params string[] commands) {
+		return RunIn("C.UTF-8", commands);
+	}
+
+	// The same with the device's language set, e.g. "de_DE.UTF-8", which writes numbers with a decimal comma.
+	public static string[] RunIn(string locale, params string[] commands) {
 		ProcessStartInfo start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Example.dll"));
+		start.Environment["LC_ALL"] = locale;
 		start.RedirectStandardInput = true;
 		start.RedirectStandardOutput = true;
 		using (Process program = Process.Start(start)) {
