@@ -6,6 +6,8 @@ using Xunit;
 
 public class JobTests {
 	const string FemaleFigure = "mesh 'Figure': 37 vertices, 70 triangles, bounds (-0.19, 0.00, -0.17)..(0.19, 1.65, 0.17)";
+	// The same bounds as a device that writes a decimal comma shows them.
+	const string FemaleBoundsWithComma = "bounds (-0,19, 0,00, -0,17)..(0,19, 1,65, 0,17)";
 
 	[Fact]
 	public void StartShowsMenuFigureAndDataPath() {
@@ -16,7 +18,7 @@ public class JobTests {
 		}
 		Assert.Contains(FemaleFigure + ", angles (0.00, 180.00, 0.00)", screen);
 		Assert.Contains("label '" + UnityEngine.Application.persistentDataPath + "'", screen);
-		Assert.Contains("bounds (-0,19, 0,00, -0,17)..(0,19, 1,65, 0,17)", Scene.RunIn("de_DE.UTF-8").Last());
+		Assert.Contains(FemaleBoundsWithComma, Scene.RunIn("de_DE.UTF-8").Last());
 	}
 
 	[Fact]
@@ -28,7 +30,7 @@ public class JobTests {
 		Assert.Contains("label 'Bust: 88.00'", screens[2]);
 		Assert.Contains("button 'Female'", screens[2]);
 		Assert.Contains(FemaleFigure, screens[2]);
-		Assert.Contains("bounds (-0,19, 0,00, -0,17)..(0,19, 1,65, 0,17)", Scene.RunIn("de_DE.UTF-8", "click Female", "wait 10").Last());
+		Assert.Contains(FemaleBoundsWithComma, Scene.RunIn("de_DE.UTF-8", "click Female", "wait 10").Last());
 	}
 
 	[Fact]
@@ -153,7 +155,7 @@ public class JobTests {
 		// A device that writes a decimal comma still writes and reads the file with points.
 		file = Regex.Match(Scene.RunIn("de_DE.UTF-8", "click Export").Last(), @"File created: (\S+\.obj)").Groups[1].Value;
 		Assert.DoesNotContain(",", File.ReadAllText(file));
-		Assert.Contains("bounds (-0,19, 0,00, -0,17)..(0,19, 1,65, 0,17)", Scene.RunIn("de_DE.UTF-8", "click Open", "type Please enter model file path: " + file, "click OK").Last());
+		Assert.Contains(FemaleBoundsWithComma, Scene.RunIn("de_DE.UTF-8", "click Open", "type Please enter model file path: " + file, "click OK").Last());
 	}
 
 	[Fact]
