@@ -54,7 +54,7 @@ public class CameraInput : MonoBehaviour {
     private Vector2 scrollPosition1 = Vector2.zero;
     private Vector2 scrollPosition2 = Vector2.zero;
 	private string heightStr = string.Empty;
-	private string cation = "\t\t\t\t";
+	private string caution = "\t\t\t\t";
 	private float BH; // body height
 	private float SH; // shoulder
 	private float IN; // inside leg
@@ -158,12 +158,12 @@ public class CameraInput : MonoBehaviour {
 				ParaDig.temBH = BH;
 				ParaDig.newBH = BH;
 				ParaDig.isChanged = true;
-				cation = string.Empty;
+				caution = string.Empty;
 			} else {
-				cation = "Please enter body height!";
+				caution = "Please enter body height!";
 			}
 		}
-		GUILayout.Label(cation);
+		GUILayout.Label(caution);
 		GUILayout.EndVertical();
 		GUILayout.EndScrollView();
 		GUI.DragWindow ();

@@ -222,8 +222,8 @@ public class ParaDig : MonoBehaviour
             GetComponent<ParaDig>().enabled = false;
             GetComponent<ParaDigUndo>().enabled = false;
             GetComponent<DimensionBox>().enabled = false;
-            CameraInput cíInput = new CameraInput();
-            cíInput.initCamera();
+            CameraInput cameraInput = new CameraInput();
+            cameraInput.initCamera();
         }
 
         GUILayout.EndVertical();
