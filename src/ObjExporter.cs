@@ -30,7 +30,7 @@ public class ObjExporter{
         string str = DateTime.Now.ToString("yyyyMMdd_HHmmss");
         dataPath = "/sdcard";
         string filename = dataPath+"/"+ str +".obj";
-        test.str2 = filename;
+        test.exportPath = filename;
         StringBuilder meshString = new StringBuilder();
         Vector3 originalPosition = t.position;
         t.position=Vector3.zero;
@@ -39,11 +39,11 @@ public class ObjExporter{
         WriteToFile(meshString.ToString(),filename);
         if (File.Exists(filename))
         {
-            test.str4 = "File exists";
+            test.checkMessage = "File exists";
         }
         else
         {
-            test.str4 = "File NOT existe";
+            test.checkMessage = "File NOT existe";
         }
         t.position = originalPosition;
         return filename;
@@ -55,6 +55,6 @@ public class ObjExporter{
         {
             sw.Write(s);
         }
-        test.str3 = "File created: " + filename;
+        test.writeMessage = "File created: " + filename;
     }
 }

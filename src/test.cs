@@ -6,10 +6,10 @@ using UnityEngine;
 
 public class test : MonoBehaviour {
 		public GUISkin myGUISkin;
-		public static string str1;
-		public static string str2;
-		public static string str3;
-		public static string str4;
+		public static string dataPath;
+		public static string exportPath;
+		public static string writeMessage;
+		public static string checkMessage;
 		void OnGUI() {
 			GUI.skin = myGUISkin; 
 			string path = Application.persistentDataPath;
@@ -17,9 +17,9 @@ public class test : MonoBehaviour {
 			GUILayout.BeginArea(new Rect(0f, 0f, Screen.width, Screen.height));
 			GUILayout.Label(path);
 			// These show whatever other code has stored in the statics.
-			GUILayout.Label(str2);
-			GUILayout.Label(str3);
-			GUILayout.Label(str4);
+			GUILayout.Label(exportPath);
+			GUILayout.Label(writeMessage);
+			GUILayout.Label(checkMessage);
 			GUILayout.EndArea();
 		}
 	// Use this for initialization
@@ -28,7 +28,7 @@ public class test : MonoBehaviour {
 		// A sixteenth of the screen width, e.g. 60 on a 960-pixel screen.
 		textOut.fontSize = Screen.width / 16;
 		textOut.text = Application.persistentDataPath;
-		str1 = Application.persistentDataPath;
+		dataPath = Application.persistentDataPath;
 	}
 	
 	// Update is called once per frame
