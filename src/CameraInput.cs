@@ -149,8 +149,7 @@ public class CameraInput : MonoBehaviour {
 				markerLRect.show();
 				markerRRect.show();
 				GetComponent<DimensionBox>().enabled = true;
-				float temPixel;
-				temPixel = markerURect.rect.y - markerDRect.rect.y;
+				float temPixel = markerURect.rect.y - markerDRect.rect.y;
 				if(temPixel < 0)
 					temPixel = -temPixel;
 				HPRatio = BH/temPixel;

@@ -16,11 +16,8 @@ public class DrawCam : MonoBehaviour {
 		Vector2 vecPivot = new Vector2(Screen.width / 2, Screen.height / 2);
 		GUIUtility.RotateAroundPivot(90, vecPivot);
 		
-		float gRatio;
-		float gx;
-
-		gRatio = (float)(Screen.width) / (float)(CameraInput.webCamTexture.height);
-		gx = (Screen.height - CameraInput.webCamTexture.width * gRatio)/2;
+		float gRatio = (float)Screen.width / CameraInput.webCamTexture.height;
+		float gx = (Screen.height - CameraInput.webCamTexture.width * gRatio)/2;
 		
 		GUI.DrawTexture(new Rect(-(Screen.height - Screen.width)/2 + gx, (Screen.height - Screen.width)/2,
 		                         CameraInput.webCamTexture.width * gRatio, 

@@ -26,17 +26,14 @@ public class ObjExporter{
 	}
 
 	public static string ExportObjFile (Transform t){
-        string dataPath;
-        string str = DateTime.Now.ToString("yyyyMMdd_HHmmss");
-        dataPath = "/sdcard";
-        string filename = dataPath+"/"+ str +".obj";
+        string dataPath = "/sdcard";
+        string timeStamp = DateTime.Now.ToString("yyyyMMdd_HHmmss");
+        string filename = dataPath+"/"+ timeStamp +".obj";
         test.exportPath = filename;
-        StringBuilder meshString = new StringBuilder();
         Vector3 originalPosition = t.position;
         t.position=Vector3.zero;
 		MeshFilter mf = t.GetComponent<MeshFilter>();	//note that it only take the first mesh of the object		
-		meshString.Append(MeshToString(mf,t));
-        WriteToFile(meshString.ToString(),filename);
+        WriteToFile(MeshToString(mf,t),filename);
         if (File.Exists(filename))
         {
             test.checkMessage = "File exists";
